@@ -993,16 +993,16 @@ public class CustomizeMenu : MonoBehaviour {
     
     /// <summary>
     /// Each of the four checks also updates its own category flag, PlayerPrefs key and lottery
-    /// button as a side effect, so all four calls are needed even though fullyUnlocked is
-    /// overwritten each time.
+    /// button as a side effect, so all four calls are needed; fullyUnlocked stays true only if
+    /// every one of them returns true.
     /// </summary>
     public bool CheckAllListUnlock()
     {
         bool fullyUnlocked = true;
         fullyUnlocked = CheckListUnlockedAllObject(0);
-        fullyUnlocked = CheckListUnlockedAllObject(1);
-        fullyUnlocked = CheckListUnlockedAllObject(2);
-        fullyUnlocked = CheckListUnlockedAllObject(3);
+        fullyUnlocked &= CheckListUnlockedAllObject(1);
+        fullyUnlocked &= CheckListUnlockedAllObject(2);
+        fullyUnlocked &= CheckListUnlockedAllObject(3);
 
         if (fullyUnlocked)
         {
@@ -1117,21 +1117,17 @@ public class CustomizeMenu : MonoBehaviour {
                             tempBool = false;
                             allColorUnlocked = false;
                         }
-
-                        if (tempUnlocked[j] && i == tempSprite.Count - 1 && j == tempSpriteColor.Count - 1)
-                        {
-
-                            allColorUnlocked = true;
-                            PlayerPrefs.SetInt("AllColorUnlock", 1);
-                            lotteryColorButton.SetActive(false);
-
-                            return true;
-
-                        }
                     }
                 }
             }
 
+        }
+        if (objType == 3 && tempBool)
+        {
+            allColorUnlocked = true;
+            PlayerPrefs.SetInt("AllColorUnlock", 1);
+            lotteryColorButton.SetActive(false);
+            return true;
         }
         return false;
     }
