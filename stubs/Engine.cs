@@ -264,6 +264,10 @@ namespace UnityEngine
 
         private static void Sleep(Component c)
         {
+            if (c is Collider)
+            {
+                contacts.RemoveWhere(p => p.Item1 == (object)c || p.Item2 == (object)c);
+            }
             if (c is Behaviour b && b.live)
             {
                 b.live = false;

@@ -16,6 +16,7 @@ static class Harness
     {
         Engine.Reset();
         Engine.SceneBuilder = Scenes.Build;
+        Random.InitState(7);
         if (save != null)
         {
             save();
@@ -24,7 +25,10 @@ static class Harness
         Engine.Frame();
     }
 
-    /// <summary>A game of that mode, past the first-play opening.</summary>
+    /// <summary>
+    /// A game of that mode, past the first-play opening; a regular game's waves are held back, as
+    /// the tutorial's button does, so that only what a test spawns comes.
+    /// </summary>
     public static void Game(int mode, System.Action save = null)
     {
         Load(2, () =>
@@ -36,6 +40,7 @@ static class Harness
                 save();
             }
         });
+        SpawnEnnemi.Instance.SetTutoTrue();
     }
 
     public static T Find<T>() where T : Component
