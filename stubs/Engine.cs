@@ -477,7 +477,7 @@ namespace UnityEngine
                 bool script = t.Assembly != engine;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || f.IsInitOnly || (script && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null))
+                    if (f.IsDefined(typeof(NonSerializedAttribute)) || f.IsInitOnly || (script && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null))
                     {
                         continue;
                     }
