@@ -20,11 +20,8 @@ namespace UnityEngine.Advertisements
     {
         internal static ShowResult answer = ShowResult.Failed;
 
-        public static bool isInitialized { get; private set; }
-
         public static void Initialize(string gameId)
         {
-            isInitialized = true;
         }
 
         public static void Show(string placementId, ShowOptions showOptions)

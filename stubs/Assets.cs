@@ -76,11 +76,9 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public float startSize = 1f;
-        public bool isPlaying;
 
         public void Play()
         {
-            isPlaying = true;
         }
     }
 
@@ -101,7 +99,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool mute;
-        public float volume = 1f;
         public List<string> played = new List<string>();
 
         public void Play()

@@ -21,11 +21,6 @@ namespace UnityEngine
         {
             System.Console.WriteLine("Warning: " + message);
         }
-
-        public static void LogError(object message)
-        {
-            System.Console.WriteLine("Error: " + message);
-        }
     }
 
     public static class Application

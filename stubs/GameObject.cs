@@ -76,11 +76,6 @@ namespace UnityEngine
             return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed);
         }
 
-        public T[] GetComponents<T>()
-        {
-            return components.Where(c => !c.destroyed).OfType<T>().ToArray();
-        }
-
         public T GetComponentInChildren<T>()
         {
             T found = GetComponent<T>();

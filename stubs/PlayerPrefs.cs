@@ -92,11 +92,6 @@ namespace UnityEngine
             return Data.ContainsKey(key);
         }
 
-        public static void DeleteKey(string key)
-        {
-            Data.Remove(key);
-        }
-
         public static void DeleteAll()
         {
             Data.Clear();

@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-    public struct Quaternion : IEquatable<Quaternion>
+    public struct Quaternion
     {
         public float x, y, z, w;
 
@@ -37,7 +37,6 @@ namespace UnityEngine
                 else { ay = Math.Atan2(-m20, m00); az = 0; }   // gimbal lock (x = +-90): all the turn goes to y
                 return new Vector3(Positive(ax), Positive(ay), Positive(az));
             }
-            set { this = Euler(value); }
         }
 
         static float Positive(double radians)
@@ -55,8 +54,6 @@ namespace UnityEngine
             double h = angle * Math.PI / 360.0, s = Math.Sin(h) / len;
             return new Quaternion((float)(axis.x * s), (float)(axis.y * s), (float)(axis.z * s), (float)Math.Cos(h));
         }
-
-        public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
 
         // Z along forward, X along Cross(upwards, forward), Y along Cross(Z, X). Zero forward: identity.
         // Zero upwards or upwards along forward: the turn from (0,0,1) to forward.
@@ -97,7 +94,7 @@ namespace UnityEngine
             get
             {
                 float m = (float)Math.Sqrt(Dot(this, this));
-                return m < Mathf.Epsilon ? identity : new Quaternion(x / m, y / m, z / m, w / m);
+                return m < 1e-30f ? identity : new Quaternion(x / m, y / m, z / m, w / m);
             }
         }
 
@@ -116,13 +113,5 @@ namespace UnityEngine
             Vector3 t = 2f * Vector3.Cross(u, v);
             return v + q.w * t + Vector3.Cross(u, t);
         }
-
-        // Unity: the same rotation when the dot product is within 1e-6 of 1.
-        public static bool operator ==(Quaternion a, Quaternion b) { return Dot(a, b) > 1f - 0.000001f; }
-        public static bool operator !=(Quaternion a, Quaternion b) { return !(a == b); }
-
-        public bool Equals(Quaternion other) { return x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w); }
-        public override bool Equals(object other) { return other is Quaternion q && Equals(q); }
-        public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1); }
     }
 }

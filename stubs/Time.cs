@@ -3,23 +3,20 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public const float frameStep = 1f / 60f;
+        private const float frameStep = 1f / 60f;
         private static float _timeScale = 1f;
         internal static double timeD;
         internal static double unscaledTimeD;
 
         public static float timeScale { get { return _timeScale; } set { _timeScale = value < 0 ? 0 : value; } }
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time { get { return (float)timeD; } }
         public static float unscaledTime { get { return (float)unscaledTimeD; } }
-        public static float realtimeSinceStartup { get { return (float)unscaledTimeD; } }
         public static int frameCount { get; private set; }
 
         internal static void Advance()
         {
             frameCount++;
-            unscaledDeltaTime = frameStep;
             deltaTime = frameStep * _timeScale;
             unscaledTimeD += frameStep;
             timeD += (double)frameStep * _timeScale;
@@ -31,7 +28,6 @@ namespace UnityEngine
             timeD = 0;
             unscaledTimeD = 0;
             deltaTime = 0;
-            unscaledDeltaTime = 0;
             frameCount = 0;
         }
     }
