@@ -140,7 +140,7 @@ public class GameTests
         LifeDisplay.Instance.ChangeLife(1);
         Assert.Equal(3, LifeDisplay.Instance.currentLife);
         Collect(1);
-        Assert.Equal(0, PlayerPrefs.GetInt("PinkUse") - 1);
+        Assert.Equal(1, PlayerPrefs.GetInt("PinkUse"));
     }
 
     [Fact]
