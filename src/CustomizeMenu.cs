@@ -1253,6 +1253,10 @@ public class CustomizeMenu : MonoBehaviour {
                 PlayerPrefs.SetInt("ShipUnlock" + rand, 1);
                 SoundManager.Instance.PlayBuySound();
                 UnlockObjectEffect.Instance.UnlockObject(0, shipSprite[rand], true);
+                // As in UnlockShip, the won ship's colors are locked, so the color lottery is shown.
+                lotteryColorButton.SetActive(true);
+                allColorUnlocked = false;
+                PlayerPrefs.SetInt("AllColorUnlock", 0);
 
 
 
@@ -1266,6 +1270,7 @@ public class CustomizeMenu : MonoBehaviour {
                     selectShipButton.SetActive(true);
                     unlockShipButton.SetActive(false);
                     priceShipObj.SetActive(false);
+                    lockSpriteShip.SetActive(false);
 
 
                 }
@@ -1322,6 +1327,7 @@ public class CustomizeMenu : MonoBehaviour {
                     selectPlanetButton.SetActive(true);
                     unlockPlanetButton.SetActive(false);
                     pricePlanetObj.SetActive(false);
+                    lockSpritePlanet.SetActive(false);
 
 
                 }
@@ -1380,6 +1386,7 @@ public class CustomizeMenu : MonoBehaviour {
                     selectMusicButton.SetActive(true);
                     unlockMusicButton.SetActive(false);
                     priceMusicObj.SetActive(false);
+                    lockSpriteMusic.SetActive(false);
 
                 }
                 bool allMusicUnlocked = CheckListUnlockedAllObject(2);
@@ -1457,6 +1464,7 @@ public class CustomizeMenu : MonoBehaviour {
                         selectColorButton.SetActive(true);
                         unlockColorButton.SetActive(false);
                         priceColorObj.SetActive(false);
+                        lockSpriteColor.SetActive(false);
 
                     }
                     bool allColorUnlocked = CheckListUnlockedAllObject(3);

@@ -165,6 +165,10 @@ public class EnnemyManager : MonoBehaviour
                 {
                     PlayerPrefs.SetInt("OrangeKill", PlayerPrefs.GetInt("OrangeKill") + 1);
                 }
+                else
+                {
+                    PlayerPrefs.SetInt("VioletKill", PlayerPrefs.GetInt("VioletKill") + 1);
+                }
                 // Gamemode 1 drops no points at all. Gamemode 3 replaces the prefab's count with 5
                 // for small followers while ammo spawning is on, and 0 for everything else.
                 if (SpawnEnnemi.Instance.currentGamemode != 1)
@@ -319,6 +323,7 @@ public class EnnemyManager : MonoBehaviour
         {
             LifeDisplay.Instance.ChangeLife(-ennemiDamage);
             Explode();
+            return;
         }
         // Movement starts only once the distance from the centre, minus 10, falls below
         // sphereSnap.

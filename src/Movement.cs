@@ -78,7 +78,7 @@ public class Movement : MonoBehaviour
             if (Input.GetKey(right))
             {
                 gameObject.transform.localEulerAngles = new Vector3(0, 0, -90);
-                parent.transform.RotateAround(sphere.transform.position, -parent.transform.up, speed);
+                parent.transform.RotateAround(sphere.transform.position, -parent.transform.up, Time.deltaTime * speed);
                 // lastDir keeps the last movement axis so Decel can keep coasting along it after
                 // release.
                 lastDir = -parent.transform.up;
@@ -88,7 +88,7 @@ public class Movement : MonoBehaviour
             if (Input.GetKey(left))
             {
                 gameObject.transform.localEulerAngles = new Vector3(0, 0, 90);
-                parent.transform.RotateAround(sphere.transform.position, parent.transform.up, speed);
+                parent.transform.RotateAround(sphere.transform.position, parent.transform.up, Time.deltaTime * speed);
                 lastDir = parent.transform.up;
                 Accel();
             }
@@ -111,7 +111,7 @@ public class Movement : MonoBehaviour
                     lastDir = parent.transform.right;
 
                 }
-                parent.transform.RotateAround(sphere.transform.position, parent.transform.right, speed);
+                parent.transform.RotateAround(sphere.transform.position, parent.transform.right, Time.deltaTime * speed);
                 Accel();
             }
 

@@ -102,7 +102,10 @@ namespace UnityEngine
                     }
                 }
             }
-            Triggers();
+            if (Time.timeScale != 0)
+            {
+                Triggers();
+            }
             foreach (Behaviour b in scripts)
             {
                 if (Runs(b) && b.started)

@@ -79,6 +79,13 @@ public class GameTests
         Assert.Equal(2, PlayerPrefs.GetInt("TimeParty"));
         Assert.Equal(2, PlayerPrefs.GetInt("PlayerScore0"));
         Assert.Single(SoundManager.Instance.audioSource.played, "die");
+        float lives = LifeDisplay.Instance.currentLife;
+        GameObject shield = new GameObject("Shield");
+        shield.AddComponent<SphereCollider>().radius = 1;
+        shield.AddComponent<BossShield>();
+        shield.transform.position = PlayerPosition;
+        Engine.Frame();
+        Assert.Equal(lives, LifeDisplay.Instance.currentLife);
 
         Harness.Find<PauseButton>().Restart();
         Engine.Run(0.05f);
@@ -106,6 +113,17 @@ public class GameTests
         Engine.Run(1.6f);
         Assert.Equal(1, Time.timeScale);
         Assert.False(Harness.Find<PauseButton>().thxTxt.activeSelf);
+    }
+
+    [Fact]
+    public void AYellowEnemyReusedAfterHittingTheShipHeadsForItAgain()
+    {
+        Harness.Game(0);
+        GameObject enemy = Spawn(EnemyPoolList.Instance.indexFront, PlayerPosition);
+        Engine.Frame();
+        Assert.Same(enemy, Spawn(EnemyPoolList.Instance.indexFront, Quaternion.Euler(30, 0, 0) * PlayerPosition));
+        Engine.Run(5f);
+        Assert.Equal(1, LifeDisplay.Instance.currentLife);
     }
 
     [Fact]
@@ -160,6 +178,9 @@ public class GameTests
         Assert.Equal("x2.8", Multiplicator.Instance.xTxt.text);
         Getter.Instance.GetPoint();
         Assert.Equal(5, Getter.Instance.score);
+
+        Shoot(Spawn(EnemyPoolList.Instance.indexMeteorite, PlayerPosition + new Vector3(1.5f, 0, 0)));
+        Assert.Equal(1, PlayerPrefs.GetInt("VioletKill"));
     }
 
     [Fact]
@@ -329,7 +350,7 @@ public class GameTests
     }
 
     [Fact]
-    public void TheLeftStickFliesTheShipAroundThePlanet()
+    public void TheLeftStickAndTheArrowKeysFlyTheShipAroundThePlanet()
     {
         Harness.Game(0);
         Vector3 start = PlayerPosition;
@@ -337,6 +358,10 @@ public class GameTests
         Engine.Run(0.5f);
         Assert.True(Vector3.Distance(start, PlayerPosition) > 1);
         Assert.Equal(start.magnitude, PlayerPosition.magnitude, 3);
+        Vector3 before = PlayerPosition;
+        Input.Press(KeyCode.LeftArrow);
+        Engine.Frame();
+        Assert.True(Vector3.Distance(before, PlayerPosition) < 1);
     }
 
     [Fact]

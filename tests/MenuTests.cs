@@ -123,6 +123,17 @@ public class MenuTests
     }
 
     [Fact]
+    public void AShipWonInTheLotteryShowsTheColourLotteryAgain()
+    {
+        Harness.Load(0, () => Owned(new[] { 0 }, (0, 1), (0, 2), (0, 3)));
+        CustomizeMenu shop = CustomizeMenu.Instance;
+        shop.LotteryShip(true);
+        Assert.Equal(1, PlayerPrefs.GetInt("ShipUnlockCount"));
+        Assert.True(shop.lotteryColorButton.activeSelf);
+        Assert.Equal(0, PlayerPrefs.GetInt("AllColorUnlock"));
+    }
+
+    [Fact]
     public void EverythingUnlockedHidesTheAllLottery()
     {
         Harness.Load(0, () =>
