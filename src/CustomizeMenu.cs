@@ -622,6 +622,7 @@ public class CustomizeMenu : MonoBehaviour {
             allColorUnlocked = false;
             PlayerPrefs.SetInt("AllColorUnlock", 0);
             lockSpriteShip.SetActive(false);
+            CheckAllListUnlock();
         }
         else
         {
@@ -737,6 +738,7 @@ public class CustomizeMenu : MonoBehaviour {
             selectionPlanet.sprite = planetSprite[takePlanetIndex];
             nameSelectionPlanet.text = planetSprite[takePlanetIndex].name;
             lockSpritePlanet.SetActive(false);
+            CheckAllListUnlock();
         }
         else
         SoundManager.Instance.PlayLockedSound();
@@ -851,6 +853,7 @@ public class CustomizeMenu : MonoBehaviour {
             selectionMusic.sprite = musicSprite[takeMusicIndex];
             nameSelectionMusic.text = musicSprite[takeMusicIndex].name;
             lockSpriteMusic.SetActive(false);
+            CheckAllListUnlock();
         }
         else
         {
@@ -976,10 +979,11 @@ public class CustomizeMenu : MonoBehaviour {
             unlockColorButton.SetActive(false);
             priceColorObj.SetActive(false);
             SoundManager.Instance.PlayBuySound();
-            UnlockObjectEffect.Instance.UnlockColor(colorSprite[takeColorIndex], shipSprite[takeShipIndex],true);
+            UnlockObjectEffect.Instance.UnlockColor(colorSprite[takeColorIndex], shipSprite[selectedShipIndex],true);
             selectionColor.sprite = colorSprite[takeColorIndex];
             nameSelectionColor.text = colorSprite[takeColorIndex].name;
             lockSpriteColor.SetActive(false);
+            CheckAllListUnlock();
         }
         else
         {
@@ -1416,9 +1420,10 @@ public class CustomizeMenu : MonoBehaviour {
 
     public void LotteryColor(bool all)
     {
-        // When every owned ship already has every color, the draw is refused before any charge or
-        // play count.
-        if (!CheckListUnlockedAllObject(3))
+        // When every owned ship already has every color, a draw of its own is refused before any
+        // charge or play count; a draw already paid by the combined lottery or an ad goes on and
+        // gives a duplicate.
+        if (!CheckListUnlockedAllObject(3) || all)
         {
             if (diamondAmount >= lotteryColorPrice || all)
             {
@@ -1455,9 +1460,9 @@ public class CustomizeMenu : MonoBehaviour {
                     UnlockObjectEffect.Instance.UnlockColor(colorSprite[randColor], shipSprite[rand], true);
 
 
-                    // Only the color index is compared, so the carousel may refresh even when the
-                    // color was won for a different ship than the selected one.
-                    if (randColor == takeColorIndex)
+                    // The carousel shows the selected ship's colors, so it is refreshed only when
+                    // the color was won for that ship.
+                    if (randColor == takeColorIndex && rand == selectedShipIndex)
                     {
                         selectionColor.sprite = colorSprite[takeColorIndex];
                         nameSelectionColor.text = colorSprite[takeColorIndex].name;

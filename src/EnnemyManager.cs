@@ -256,6 +256,10 @@ public class EnnemyManager : MonoBehaviour
 
 
             }
+            else
+            {
+                other.gameObject.SetActive(false);
+            }
         }
     }
     #endregion

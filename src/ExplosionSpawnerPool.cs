@@ -94,11 +94,14 @@ public class ExplosionSpawnerPool : MonoBehaviour
     public void SpawnExplosion(Vector3 pos, Material mat)
     {
         GameObject currentExplosion = GetPooledObject();
-        currentExplosion.transform.position = pos;
-        currentExplosion.GetComponent<Renderer>().material = mat;
-        currentExplosion.SetActive(true);
-        currentExplosion.GetComponent<ParticleSystem>().Play();
-        StartCoroutine(SetExplosionFalse(currentExplosion));
+        if (currentExplosion != null)
+        {
+            currentExplosion.transform.position = pos;
+            currentExplosion.GetComponent<Renderer>().material = mat;
+            currentExplosion.SetActive(true);
+            currentExplosion.GetComponent<ParticleSystem>().Play();
+            StartCoroutine(SetExplosionFalse(currentExplosion));
+        }
     }
 
     IEnumerator SetExplosionFalse(GameObject currentExplosion)

@@ -17,14 +17,14 @@ public class FollowRotation : MonoBehaviour {
     public bool z;
     // Update is called once per frame
     void Update () {
-        // Angles are lerped as plain numbers, so 350 toward 10 passes through 180.
+        // Angles are lerped the short way, so 350 toward 10 passes through 0.
         rot = this.transform.localEulerAngles;
         if(x)
-            rot.x = Mathf.Lerp(rot.x, objectToFollow.transform.localEulerAngles.x, rotSpeed);
+            rot.x = Mathf.LerpAngle(rot.x, objectToFollow.transform.localEulerAngles.x, rotSpeed);
         if(y)
-            rot.y = Mathf.Lerp(rot.y, objectToFollow.transform.localEulerAngles.y, rotSpeed);
+            rot.y = Mathf.LerpAngle(rot.y, objectToFollow.transform.localEulerAngles.y, rotSpeed);
         if(z)
-            rot.z = Mathf.Lerp(rot.z, objectToFollow.transform.localEulerAngles.z, rotSpeed);
+            rot.z = Mathf.LerpAngle(rot.z, objectToFollow.transform.localEulerAngles.z, rotSpeed);
         this.transform.localEulerAngles = rot;
     }
 }

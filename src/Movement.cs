@@ -135,10 +135,6 @@ public class Movement : MonoBehaviour
                 parent.transform.RotateAround(sphere.transform.position, -parent.transform.right, Time.deltaTime * speed);
                 Accel();
             }
-            if (decelOn)
-            {
-                Decel();
-            }
 
         // The visible ship eases toward the hidden pivot rotation. For example, rotSpeed 5 at 60
         // fps gives a lerp factor of about 0.083 per frame.
@@ -158,6 +154,10 @@ public class Movement : MonoBehaviour
                 Quaternion targetRotation = Quaternion.LookRotation(Vector3.forward, dir);
                 gameObject.transform.localRotation = targetRotation;
             }                                   
+        }
+        if (decelOn)
+        {
+            Decel();
         }
         if (joystickOn)
         {
@@ -201,6 +201,12 @@ public class Movement : MonoBehaviour
         else
         {
             StopCoroutine(BoostCrt);
+            // The stopped boost never reaches its own restore, so its changes are undone here.
+            if (boostOn)
+            {
+                decelValue = decelValue / 10;
+                shooter.GetComponent<Shoot>().shootingFrequence = shooter.GetComponent<Shoot>().shootingFrequence * 10f;
+            }
             BoostCrt = StartCoroutine(Boost(boostTime));
         }
     }

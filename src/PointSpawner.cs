@@ -76,12 +76,15 @@ public class PointSpawner : MonoBehaviour
     public void SpawnPoint(Vector3 pos)
     {
         GameObject spawnedPoint = GetPooledObject();
-        // A pooled point keeps its old state, so isTake and colour are reset on every spawn.
-        spawnedPoint.transform.position = pos;
-        spawnedPoint.SetActive(true);
-        spawnedPoint.GetComponent<Point>().isTake = false;
-        spawnedPoint.GetComponent<Renderer>().material.color = Color.white;
-        // Started after SetActive(true), because a coroutine cannot start on an inactive object.
-        spawnedPoint.GetComponent<Point>().StartDestroyCo();
+        if (spawnedPoint != null)
+        {
+            // A pooled point keeps its old state, so isTake and colour are reset on every spawn.
+            spawnedPoint.transform.position = pos;
+            spawnedPoint.SetActive(true);
+            spawnedPoint.GetComponent<Point>().isTake = false;
+            spawnedPoint.GetComponent<Renderer>().material.color = Color.white;
+            // Started after SetActive(true), because a coroutine cannot start on an inactive object.
+            spawnedPoint.GetComponent<Point>().StartDestroyCo();
+        }
     }
 }

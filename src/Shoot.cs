@@ -118,7 +118,7 @@ public class Shoot : MonoBehaviour
                     if (SpawnEnnemi.Instance.currentGamemode == 3)
                     {
                         // In game mode 3 each shot costs one ammo; with none left a click plays,
-                        // and the timer is not reset so it clicks every frame.
+                        // at the mode's fire rate.
                         if (Getter.Instance.currentAmmo > 0)
                         {
                             Shooting(1, false);
@@ -126,6 +126,7 @@ public class Shoot : MonoBehaviour
                         }else
                         {
                             SoundManager.Instance.PlayClicSound();
+                            shootingTimer = gamemode3Speed;
                         }
                     }
                     else if (rangeBonusIsActive)
@@ -209,58 +210,63 @@ public class Shoot : MonoBehaviour
 
             if (shootingBonusActive)
             {
-                // Only the first bullet is null-checked; with willGrow off and the pool full this
-                // call gives null.
+                // With willGrow off and the pool full, a side bullet may be null and is skipped.
                 GameObject pooledBullet2 = GetPooledObject();
-                pooledBullet2.transform.position = gameObject.transform.position;
-                pooledBullet2.transform.rotation = gameObject.transform.rotation;
-                // Side bullets are turned 25 degrees either way about the local y axis.
-                pooledBullet2.transform.localEulerAngles -= new Vector3(0, 25, 0);
-                pooledBullet2.GetComponent<PlayerBullet>().bulletTime = bulletTime;
-                if (straightBonusIsActive)
+                if (pooledBullet2 != null)
                 {
-                    pooledBullet2.transform.parent = gameObject.transform;
-                }
-                else
-                {
-                    pooledBullet2.transform.parent = container.transform;
-                }
+                    pooledBullet2.transform.position = gameObject.transform.position;
+                    pooledBullet2.transform.rotation = gameObject.transform.rotation;
+                    // Side bullets are turned 25 degrees either way about the local z axis.
+                    pooledBullet2.transform.localEulerAngles -= new Vector3(0, 0, 25);
+                    pooledBullet2.GetComponent<PlayerBullet>().bulletTime = bulletTime;
+                    if (straightBonusIsActive)
+                    {
+                        pooledBullet2.transform.parent = gameObject.transform;
+                    }
+                    else
+                    {
+                        pooledBullet2.transform.parent = container.transform;
+                    }
 
-                if (isBomb)
-                {
-                    pooledBullet2.transform.parent = bombParentObject.transform;
-                    pooledBullet2.GetComponent<PlayerBullet>().isBomb = true;
+                    if (isBomb)
+                    {
+                        pooledBullet2.transform.parent = bombParentObject.transform;
+                        pooledBullet2.GetComponent<PlayerBullet>().isBomb = true;
+                    }
+                    else
+                    {
+                        nbBulletShot++;
+                    }
+                    pooledBullet2.SetActive(true);
                 }
-                else
-                {
-                    nbBulletShot++;
-                }
-                pooledBullet2.SetActive(true);
 
                 GameObject pooledBullet3 = GetPooledObject();
-                pooledBullet3.transform.position = gameObject.transform.position;
-                pooledBullet3.transform.rotation = gameObject.transform.rotation;
-                pooledBullet3.transform.localEulerAngles += new Vector3(0, 25, 0);
-                pooledBullet3.GetComponent<PlayerBullet>().bulletTime = bulletTime;
-                if (straightBonusIsActive)
+                if (pooledBullet3 != null)
                 {
-                    pooledBullet3.transform.parent = gameObject.transform;
-                }
-                else
-                {
-                    pooledBullet3.transform.parent = container.transform;
-                }
+                    pooledBullet3.transform.position = gameObject.transform.position;
+                    pooledBullet3.transform.rotation = gameObject.transform.rotation;
+                    pooledBullet3.transform.localEulerAngles += new Vector3(0, 0, 25);
+                    pooledBullet3.GetComponent<PlayerBullet>().bulletTime = bulletTime;
+                    if (straightBonusIsActive)
+                    {
+                        pooledBullet3.transform.parent = gameObject.transform;
+                    }
+                    else
+                    {
+                        pooledBullet3.transform.parent = container.transform;
+                    }
                 
-                if (isBomb)
-                {
-                    pooledBullet3.transform.parent = bombParentObject.transform;
-                    pooledBullet3.GetComponent<PlayerBullet>().isBomb = true;
+                    if (isBomb)
+                    {
+                        pooledBullet3.transform.parent = bombParentObject.transform;
+                        pooledBullet3.GetComponent<PlayerBullet>().isBomb = true;
+                    }
+                    else
+                    {
+                        nbBulletShot++;
+                    }
+                    pooledBullet3.SetActive(true);
                 }
-                else
-                {
-                    nbBulletShot++;
-                }
-                pooledBullet3.SetActive(true);
 
                 SoundManager.Instance.PlayShootXSound();
             }

@@ -73,6 +73,7 @@ public class UseUpgrade : MonoBehaviour {
 
     public bool SetUpgradeMenu()
     {
+        haveUpgrade = false;
 
         //Shield
         if (PlayerPrefs.GetInt(shieldNamePPref) > 0)

@@ -9,6 +9,13 @@ namespace UnityEngine
         public const float Deg2Rad = PI * 2f / 360f;
 
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
+        public static float LerpAngle(float a, float b, float t)
+        {
+            float delta = (b - a) % 360f;   // the turn from a to b, taken the short way round
+            if (delta > 180f) delta -= 360f;
+            if (delta < -180f) delta += 360f;
+            return a + delta * Clamp01(t);
+        }
         public static float Abs(float f) { return Math.Abs(f); }
         public static float Clamp01(float value) { return value < 0f ? 0f : value > 1f ? 1f : value; }
         public static float Sin(float f) { return (float)Math.Sin(f); }

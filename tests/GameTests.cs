@@ -216,6 +216,17 @@ public class GameTests
         Collect(3);
         Assert.True(shoot.shootingBonusActive);
         Assert.Contains("shootBonus", SoundManager.Instance.audioSource.played);
+        shoot.Shooting(1, false);
+        GameObject[] three = shoot.pooledObjects.Where(b => b.activeSelf).ToArray();
+        Assert.Equal(3, three.Length);
+        Assert.All(three, b => Assert.True(Vector3.Distance(b.transform.forward, shoot.transform.forward) < 0.01f));
+        Assert.Equal(2, three.Count(b => Vector3.Distance(b.transform.up, shoot.transform.up) > 0.4f));
+        // With a pool that may not grow and one bullet free, the side bullets are skipped.
+        shoot.willGrow = false;
+        shoot.pooledObjects.Skip(1).ToList().ForEach(b => b.SetActive(true));
+        shoot.pooledObjects[0].SetActive(false);
+        shoot.Shooting(1, false);
+        Assert.All(shoot.pooledObjects, b => Assert.True(b.activeSelf));
         Engine.Run(10f);
         Assert.False(shoot.shootingBonusActive);
 
