@@ -60,7 +60,7 @@ public class EnemyPoolList : MonoBehaviour
             List<GameObject> list = pooledObjects[index];
             for (int i = 0; i < pooledAmount; i++)
             {
-                GameObject obj = (GameObject)Instantiate(enemies[index]);
+                GameObject obj = Instantiate(enemies[index]);
                 obj.transform.parent = transform;
                 obj.SetActive(false);
                 list.Add(obj);
@@ -77,7 +77,7 @@ public class EnemyPoolList : MonoBehaviour
             // A slot whose instance was destroyed is refilled with a new inactive one.
             if (list[i] == null)
             {
-                GameObject obj = (GameObject)Instantiate(enemies[index]);
+                GameObject obj = Instantiate(enemies[index]);
                 obj.transform.parent = transform;
                 obj.SetActive(false);
                 list[i] = obj;
@@ -93,7 +93,7 @@ public class EnemyPoolList : MonoBehaviour
         // null.
         if (willGrow)
         {
-            GameObject obj = (GameObject)Instantiate(enemies[index]);
+            GameObject obj = Instantiate(enemies[index]);
             obj.transform.parent = transform;
             list.Add(obj);
             return obj;

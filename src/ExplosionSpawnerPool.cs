@@ -77,7 +77,7 @@ public class ExplosionSpawnerPool : MonoBehaviour
 
         if (willGrow)
         {
-            GameObject obj = (GameObject)Instantiate(pooledObject);
+            GameObject obj = Instantiate(pooledObject);
             obj.transform.parent = this.transform;
             pooledObjects.Add(obj);
             return obj;

@@ -31,7 +31,7 @@ public class PointSpawner : MonoBehaviour
         pooledObjects = new List<GameObject>();
         for (int i = 0; i < pooledAmount; i++)
         {
-            GameObject obj = (GameObject)Instantiate(pooledObject);
+            GameObject obj = Instantiate(pooledObject);
             obj.transform.parent = gameObject.transform;
             obj.SetActive(false);
             pooledObjects.Add(obj);
@@ -48,7 +48,7 @@ public class PointSpawner : MonoBehaviour
         {
             if (pooledObjects[i] == null)
             {
-                GameObject obj = (GameObject)Instantiate(pooledObject);
+                GameObject obj = Instantiate(pooledObject);
                 obj.transform.parent = gameObject.transform;
                 obj.SetActive(false);
                 pooledObjects[i] = obj;
@@ -64,7 +64,7 @@ public class PointSpawner : MonoBehaviour
         // busy, the result is null.
         if (willGrow)
         {
-            GameObject obj = (GameObject)Instantiate(pooledObject);
+            GameObject obj = Instantiate(pooledObject);
             obj.transform.parent = gameObject.transform;
             pooledObjects.Add(obj);
             return obj;

@@ -58,7 +58,7 @@ public class SetCustom : MonoBehaviour
         currentColorIndex = PlayerPrefs.GetInt("SelectColor" + currentShipIndex);        
 
         //set ship
-        currentShip = Instantiate(shipObj[currentShipIndex], shipPos.transform.position, Quaternion.identity) as GameObject;
+        currentShip = Instantiate(shipObj[currentShipIndex], shipPos.transform.position, Quaternion.identity);
         currentShip.transform.parent = shipParent.transform;
         // Rotation is set after parenting so it is relative to shipParent and the model faces back
         // towards the camera.
@@ -67,7 +67,7 @@ public class SetCustom : MonoBehaviour
         currentShip.SetActive(true);
 
         //set planet
-        currentPlanet = Instantiate(planetObj[currentPlanetIndex], planetPos.transform.position, Quaternion.identity) as GameObject;
+        currentPlanet = Instantiate(planetObj[currentPlanetIndex], planetPos.transform.position, Quaternion.identity);
         currentPlanet.transform.parent = planetParent.transform;
         currentPlanet.SetActive(true);
         // Copies the prefab's own scale so parenting under planetParent does not change the
@@ -91,7 +91,7 @@ public class SetCustom : MonoBehaviour
         //get
         currentShipIndex = PlayerPrefs.GetInt("SelectShip");        
         //set
-        currentShip = Instantiate(shipObj[currentShipIndex], shipPos.transform.position, Quaternion.identity) as GameObject;
+        currentShip = Instantiate(shipObj[currentShipIndex], shipPos.transform.position, Quaternion.identity);
         currentShip.transform.parent = shipParent.transform;
         currentShip.transform.localPosition = Vector3.zero;
         currentShip.transform.localEulerAngles = new Vector3(0, 180, 0);
@@ -108,7 +108,7 @@ public class SetCustom : MonoBehaviour
         //get
         currentPlanetIndex = PlayerPrefs.GetInt("SelectPlanet");
         //set planet
-        currentPlanet = Instantiate(planetObj[currentPlanetIndex], planetPos.transform.position, Quaternion.identity) as GameObject;
+        currentPlanet = Instantiate(planetObj[currentPlanetIndex], planetPos.transform.position, Quaternion.identity);
         currentPlanet.transform.parent = planetParent.transform;
         currentPlanet.SetActive(true);
         currentPlanet.transform.localScale = planetObj[currentPlanetIndex].transform.localScale;

@@ -49,7 +49,7 @@ public class Shoot : MonoBehaviour
 
         for (int i = 0; i < pooledAmount; i++)
         {
-            GameObject obj = (GameObject)Instantiate(pooledObject);
+            GameObject obj = Instantiate(pooledObject);
             obj.transform.parent = container.transform;
             obj.SetActive(false);
             pooledObjects.Add(obj);
@@ -66,7 +66,7 @@ public class Shoot : MonoBehaviour
         {
             if (pooledObjects[i] == null)
             {
-                GameObject obj = (GameObject)Instantiate(pooledObject);
+                GameObject obj = Instantiate(pooledObject);
                 obj.transform.parent = container.transform;
                 obj.SetActive(false);
                 pooledObjects[i] = obj;
@@ -85,7 +85,7 @@ public class Shoot : MonoBehaviour
         {
             // Unlike pooled slots this new bullet is left active, and Shooting activates it
             // anyway.
-            GameObject obj = (GameObject)Instantiate(pooledObject);
+            GameObject obj = Instantiate(pooledObject);
             obj.transform.parent = container.transform;
             pooledObjects.Add(obj);
             return obj;

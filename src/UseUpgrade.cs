@@ -160,7 +160,7 @@ public class UseUpgrade : MonoBehaviour {
         {
             SoundManager.Instance.PlaySelectSound();
             Vector3 spawnPos = Random.onUnitSphere * 10.5f;            
-            GameObject _explodeObj = (GameObject)Instantiate(bonusObj[0], spawnPos, Random.rotation);
+            GameObject _explodeObj = Instantiate(bonusObj[0], spawnPos, Random.rotation);
             _explodeObj.transform.parent = bonusParent.transform;
             bombNbTxt.text = "" + (PlayerPrefs.GetInt(bombNamePPref) - 1);
             PlayerPrefs.SetInt(bombNamePPref, PlayerPrefs.GetInt(bombNamePPref) - 1);
@@ -191,7 +191,7 @@ public class UseUpgrade : MonoBehaviour {
             SoundManager.Instance.PlaySelectSound();
             int _bonusTypeResult = Random.Range(0, bonusObj.Count);
             Vector3 spawnPos = Random.onUnitSphere * 10.5f;
-            GameObject _obj = (GameObject)Instantiate(bonusObj[_bonusTypeResult], spawnPos, Random.rotation);
+            GameObject _obj = Instantiate(bonusObj[_bonusTypeResult], spawnPos, Random.rotation);
             _obj.transform.parent = bonusParent.transform;
             randBonusNbTxt.text = "" + (PlayerPrefs.GetInt(randBonusNamePPref) - 1);
             PlayerPrefs.SetInt(randBonusNamePPref, PlayerPrefs.GetInt(randBonusNamePPref) - 1);
