@@ -312,7 +312,7 @@ public class BossManager : MonoBehaviour
     {
         // Loops for the life of the boss. It ends through StopCoroutine in CkeckIfEntityRest or
         // when the object is destroyed.
-        for (int i = 0; i < i+1; i++)
+        while (true)
         {
             if (onSphere)
             {
@@ -428,7 +428,7 @@ public class BossManager : MonoBehaviour
     }
     IEnumerator ChangeSpeed()
     {
-        for (int i = 0; i < i + 1; i++)
+        while (true)
         {
             // The int overload gives 0 to 9, so each half wait lasts 0 to 4.5 s. A negative
             // entitySpeed reverses the satellites' orbit.

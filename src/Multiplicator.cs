@@ -72,7 +72,7 @@ public class Multiplicator : MonoBehaviour
     /// </summary>
     IEnumerator DecreaseX()
     {
-        while (1 < 2)
+        while (true)
         {
             yield return new WaitForSeconds(0.33f);
 

@@ -25,7 +25,7 @@ public class RandomRot : MonoBehaviour
     /// </summary>
     IEnumerator ChangeRot()
     {
-        while (1 < 2)
+        while (true)
         {
             randDir = new Vector3(Random.Range(-360, 360), Random.Range(-360, 360), Random.Range(-360, 360));
             yield return new WaitForSeconds(Random.Range(7,15));

@@ -25,7 +25,7 @@ public class Tutorial : MonoBehaviour
 	/// </summary>
 	IEnumerator Waiting(GameObject enemy)
 	{
-		while (0 != 1)
+		while (true)
 		{
 			yield return new WaitForSecondsRealtime(1.0f);
 
