@@ -895,8 +895,7 @@ public class CustomizeMenu : MonoBehaviour {
     void SetSelectionColor()
     {
         SetNumers();
-        List<bool> temp = new List<bool>();
-        temp = unlockedColor[selectedShipIndex];
+        List<bool> temp = unlockedColor[selectedShipIndex];
         if (!temp[takeColorIndex])
         {
             lockSpriteColor.SetActive(true);
@@ -938,8 +937,7 @@ public class CustomizeMenu : MonoBehaviour {
     /// </summary>
     public void SelectColor()
     {
-        List<bool> temp = new List<bool>();
-        temp = unlockedColor[selectedShipIndex];
+        List<bool> temp = unlockedColor[selectedShipIndex];
         if (temp[takeColorIndex])
         {
             PlayerPrefs.SetInt("SelectColor" + selectedShipIndex, takeColorIndex);
@@ -968,8 +966,7 @@ public class CustomizeMenu : MonoBehaviour {
             diamondAmount = diamondAmount - colorPrice[takeColorIndex];
             diamondTxt.text = "" + diamondAmount;
             PlayerPrefs.SetInt("DiamondAmount", diamondAmount);
-            List<bool> temp = new List<bool>();
-            temp = unlockedColor[selectedShipIndex];
+            List<bool> temp = unlockedColor[selectedShipIndex];
             // temp refers to the same inner list as unlockedColor[selectedShipIndex], so this
             // write already updates the stored state. Assigning it back below changes nothing.
             temp[takeColorIndex] = true;
@@ -1002,8 +999,7 @@ public class CustomizeMenu : MonoBehaviour {
     /// </summary>
     public bool CheckAllListUnlock()
     {
-        bool fullyUnlocked = true;
-        fullyUnlocked = CheckListUnlockedAllObject(0);
+        bool fullyUnlocked = CheckListUnlockedAllObject(0);
         fullyUnlocked &= CheckListUnlockedAllObject(1);
         fullyUnlocked &= CheckListUnlockedAllObject(2);
         fullyUnlocked &= CheckListUnlockedAllObject(3);
@@ -1027,7 +1023,7 @@ public class CustomizeMenu : MonoBehaviour {
         List<bool> tempUnlocked = null;
         List<List<bool>> tempUnlockedColor = null;
         List<Sprite> tempSpriteColor = null;
-        List<bool> tempUnlockedColorbis = null;
+        List<bool> tempUnlockedShip = null;
 
         if (objType == 0)
         {
@@ -1049,7 +1045,7 @@ public class CustomizeMenu : MonoBehaviour {
             tempSpriteColor = colorSprite;
             tempSprite = shipSprite;
             tempUnlockedColor = unlockedColor;
-            tempUnlockedColorbis = unlockedShip;
+            tempUnlockedShip = unlockedShip;
         }
 
         bool tempBool = true;
@@ -1107,7 +1103,7 @@ public class CustomizeMenu : MonoBehaviour {
             {
                 // Colors of ships the player doesn't own are skipped, so "all colors unlocked"
                 // means every color on every owned ship.
-                if (tempUnlockedColorbis[i])
+                if (tempUnlockedShip[i])
                 {
                     tempUnlocked = tempUnlockedColor[i];
 
@@ -1445,8 +1441,7 @@ public class CustomizeMenu : MonoBehaviour {
                 }
                 int randColor = Random.Range(0, colorSprite.Count);
 
-                List<bool> tempUnlockedColor = new List<bool>();
-                tempUnlockedColor = unlockedColor[rand];
+                List<bool> tempUnlockedColor = unlockedColor[rand];
 
                 if (!tempUnlockedColor[randColor])
                 {

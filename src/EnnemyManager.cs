@@ -237,14 +237,14 @@ public class EnnemyManager : MonoBehaviour
                 // right and back sides. In gamemode 3 they are placed under the mass-wave parent.
                 if (follower)
                 {
-                    GameObject test3 = EnemyPoolList.Instance.SpawnEnemy(EnemyPoolList.Instance.indexSmallFollower, transform.position + Vector3.forward);
-                    GameObject test4 = EnemyPoolList.Instance.SpawnEnemy(EnemyPoolList.Instance.indexSmallFollower, transform.position + Vector3.right);
-                    GameObject test5 = EnemyPoolList.Instance.SpawnEnemy(EnemyPoolList.Instance.indexSmallFollower, transform.position - Vector3.forward);
+                    GameObject forwardFollower = EnemyPoolList.Instance.SpawnEnemy(EnemyPoolList.Instance.indexSmallFollower, transform.position + Vector3.forward);
+                    GameObject rightFollower = EnemyPoolList.Instance.SpawnEnemy(EnemyPoolList.Instance.indexSmallFollower, transform.position + Vector3.right);
+                    GameObject backFollower = EnemyPoolList.Instance.SpawnEnemy(EnemyPoolList.Instance.indexSmallFollower, transform.position - Vector3.forward);
                     if (SpawnEnnemi.Instance.currentGamemode == 3)
                     {
-                        test3.transform.parent = SpawnEnnemi.Instance.parentMassWave.transform;
-                        test4.transform.parent = SpawnEnnemi.Instance.parentMassWave.transform;
-                        test5.transform.parent = SpawnEnnemi.Instance.parentMassWave.transform;
+                        forwardFollower.transform.parent = SpawnEnnemi.Instance.parentMassWave.transform;
+                        rightFollower.transform.parent = SpawnEnnemi.Instance.parentMassWave.transform;
+                        backFollower.transform.parent = SpawnEnnemi.Instance.parentMassWave.transform;
                     }
                 }
                 // The bullet is turned off here so that one bullet cannot hit several enemies.
@@ -351,7 +351,7 @@ public class EnnemyManager : MonoBehaviour
             // The direction is fixed only once per life, from the axis toward the player's spawn
             // position, and front and tick enemies keep it. Rander enemies skip this because
             // TickTimer gives them their direction.
-            if(!dirOK &! rander)
+            if(!dirOK && !rander)
             {
                 dirOK = true;
                 Target = playerShip.transform;
@@ -439,10 +439,9 @@ public class EnnemyManager : MonoBehaviour
 
     IEnumerator TickTimer()
     {
-        // This condition is always true for the values i takes, so the timer runs until the object
-        // is disabled. Each tickTime it toggles movement, and for rander enemies it also picks a
-        // new direction.
-        for (int i = 0; i < i+1; i++)
+        // The timer runs until the object is disabled. Each tickTime it toggles movement, and for
+        // rander enemies it also picks a new direction.
+        while (true)
         {
             yield return new WaitForSeconds(tickTime);
             tickOn = !tickOn;

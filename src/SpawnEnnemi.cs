@@ -462,13 +462,13 @@ public class SpawnEnnemi : MonoBehaviour
     /// </summary>
     public IEnumerator BossGamemode()
     {
-        for (int i = 0; i < i + 1; i++)
+        while (true)
         {
             // The warning runs alongside this. The boss appears after timeSpawning, not when the
             // warning ends.
             StartCoroutine(bossOnApproach());
             yield return new WaitForSeconds(timeSpawning);
-            GameObject currentBoss = Instantiate(bossObj, new Vector3(0, 0, -10000), Quaternion.identity) as GameObject;
+            GameObject currentBoss = Instantiate(bossObj, new Vector3(0, 0, -10000), Quaternion.identity);
             currentBoss.transform.parent = EnemyPoolList.Instance.gameObject.transform;
 
             currentBoss.GetComponent<BossManager>().bossLevel = currentbossLevel;
@@ -696,7 +696,7 @@ public class SpawnEnnemi : MonoBehaviour
                 {
                     StartCoroutine(bossOnApproach());
                     yield return new WaitForSeconds(timeSpawning);
-                    GameObject currentBoss = Instantiate(bossObj, new Vector3(0, 0, -10000), Quaternion.identity) as GameObject;
+                    GameObject currentBoss = Instantiate(bossObj, new Vector3(0, 0, -10000), Quaternion.identity);
                     currentBoss.transform.parent = EnemyPoolList.Instance.gameObject.transform;
 
                     currentBoss.GetComponent<BossManager>().bossLevel = currentbossLevel;
@@ -779,7 +779,7 @@ public class SpawnEnnemi : MonoBehaviour
     {
         // Pushed out beyond the sphere surface by half the prefab's y scale.
         spawnPosition = UnityEngine.Random.onUnitSphere * (this.gameObject.transform.localScale.x / 2 + (ennemys[index].transform.localScale.y * 0.5f)) + this.gameObject.transform.position;
-        GameObject gEntery = EnemyPoolList.Instance.SpawnEnemy(index, spawnPosition);
+        EnemyPoolList.Instance.SpawnEnemy(index, spawnPosition);
     }
 
     public void SpawnEnemyWithBonus(int index)
@@ -787,9 +787,8 @@ public class SpawnEnnemi : MonoBehaviour
         // Always uses distFromSpace, whatever fromSpace says. The pooled enemy must have an
         // EnnemyManager.
         spawnPosition = UnityEngine.Random.onUnitSphere * distFromSpace + this.gameObject.transform.position;
-        GameObject gEntery = EnemyPoolList.Instance.SpawnEnemy(index, spawnPosition);
-        EnnemyManager gEntery2 = gEntery.GetComponent<EnnemyManager>();
-        gEntery2.spawnBonus = true;
+        GameObject enemy = EnemyPoolList.Instance.SpawnEnemy(index, spawnPosition);
+        enemy.GetComponent<EnnemyManager>().spawnBonus = true;
     }
 
 
@@ -810,7 +809,7 @@ public class SpawnEnnemi : MonoBehaviour
         for (int i = 0; i <= nb - 1; i++)
         {
             Vector3 spawnRand = UnityEngine.Random.onUnitSphere * 3 + spawnPosition;
-            GameObject gEntery = EnemyPoolList.Instance.SpawnEnemy(index, spawnRand);
+            EnemyPoolList.Instance.SpawnEnemy(index, spawnRand);
         }
     }
 
@@ -819,9 +818,9 @@ public class SpawnEnnemi : MonoBehaviour
         for (int i = 0; i <= nb - 1; i++)
         {
             Vector3 spawnRand = UnityEngine.Random.onUnitSphere * 3 + spawnPosition;
-            GameObject gEntery = EnemyPoolList.Instance.SpawnEnemy(index, spawnRand);
+            GameObject enemy = EnemyPoolList.Instance.SpawnEnemy(index, spawnRand);
             // The mass-wave wait counts the children created by this parenting.
-            gEntery.transform.parent = parentMassWave.transform;
+            enemy.transform.parent = parentMassWave.transform;
         }
     }
 }
